@@ -234,7 +234,6 @@ namespace UnityEngine
         public static readonly Dictionary<string, Action> scenes = new();
         internal static readonly List<GameObject> objects = new();
         internal static readonly List<IEnumerator> routines = new();
-        // Scripts whose Start has run; a copy starts afresh.
         static readonly HashSet<MonoBehaviour> started = new();
 
         public static void Frame(float seconds)
@@ -242,7 +241,7 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             // Routines started in this frame take their next step in the next one.
             var due = routines.ToArray();
-            // started.Add is true only the first time, so Start runs once on each script.
+            // started.Add is true only once a script, so Start runs once on each, copies included.
             SendAll("Start", started.Add);
             foreach (var body in Object.FindObjectsOfType<Rigidbody>())
             {
